@@ -1,5 +1,4 @@
-// Example host: builds the game's scene in code, as Unity does at its start, then plays a 0.1 s frame
-// for each line of standard input and prints what the scene shows.
+// Example host: builds the scene in code, as Unity would, and plays a 0.1 s frame per input line.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -13,8 +12,7 @@ public class Example
     public static void Main(string[] args)
     {
         Example game = new(args.Contains("cutscene"));
-        string line;
-        while ((line = Console.ReadLine()) != null)
+        for (string line; (line = Console.ReadLine()) != null;)
         {
             Console.WriteLine(game.Frame(line));
         }
@@ -27,13 +25,10 @@ public class Example
         RenderSettings.skybox = skies[0];
         if (cutscene)
         {
-            CutScript cut = Add<CutScript>("cutscene");
-            Fill(cut, "mat", skies);
-            cut.click = click;
+            Fill(Add<CutScript>("cutscene"), "mat", skies).click = click;
             return;
         }
-        SkyChange sky = Add<SkyChange>("sky");
-        Fill(sky, "mat", skies);
+        SkyChange sky = Fill(Add<SkyChange>("sky"), "mat", skies);
         Fill(sky, "light", Objects("light", 4, 1));
         sky.click = click;
 
@@ -74,9 +69,9 @@ public class Example
 
     public string Frame(string line)
     {
-        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        fire.Set(SteamVR_Input_Sources.RightHand, words.Contains("fire"));
-        click.Set(SteamVR_Input_Sources.RightHand, words.Contains("click"));
+        string[] words = line.Split();
+        fire.Set(words.Contains("fire"));
+        click.Set(words.Contains("click"));
         for (int i = 0; i < words.Length; i++)
         {
             if (words[i] == "enter")
@@ -85,12 +80,9 @@ public class Example
                 thing.tag = thing.name;
                 Engine.objects.Find(o => o.name == "spot" + words[i + 1]).SendMessage("OnTriggerEnter", thing.GetComponent<Collider>());
             }
-            if (words[i] == "hit")
+            foreach (GameObject fired in Engine.objects.Where(o => words[i] == "hit" && o.GetComponent<BreakImpact>() != null).ToList())
             {
-                foreach (GameObject fired in Engine.objects.Where(o => o.GetComponent<BreakImpact>() != null).ToList())
-                {
-                    fired.SendMessage("OnCollisionEnter", new Collision());
-                }
+                fired.SendMessage("OnCollisionEnter", new Collision());
             }
             if (words[i] == "pull")
             {
@@ -111,7 +103,7 @@ public class Example
         return shown;
     }
 
-    static T Add<T>(string name) where T : Component => new GameObject(name, typeof(T)).GetComponent<T>();
+    static T Add<T>(string name) => new GameObject(name, typeof(T)).GetComponent<T>();
 
     // A prefab stays out of the scene until Instantiate copies it.
     static GameObject Prefab(string name, params Type[] types)
@@ -121,23 +113,21 @@ public class Example
         return prefab;
     }
 
-    // Numbered objects, the first of them active.
+    // Numbered objects, the first ones active.
     static GameObject[] Objects(string name, int count, int active)
     {
         GameObject[] made = Enumerable.Range(1, count).Select(i => new GameObject(name + i)).ToArray();
-        foreach (GameObject o in made.Skip(active))
-        {
-            o.SetActive(false);
-        }
+        Array.ForEach(made[active..], o => o.SetActive(false));
         return made;
     }
 
     // Sets numbered fields such as target1..target7, as Unity's inspector does.
-    static void Fill(object script, string field, object[] values)
+    static T Fill<T>(T script, string field, object[] values)
     {
         for (int i = 0; i < values.Length; i++)
         {
-            script.GetType().GetField(field + (i + 1)).SetValue(script, values[i]);
+            typeof(T).GetField(field + (i + 1)).SetValue(script, values[i]);
         }
+        return script;
     }
 }

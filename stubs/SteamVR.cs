@@ -1,27 +1,23 @@
-// Stand-in for SteamVR's controller input, which no registry serves: the host holds or lets go of
-// each action's button on a hand once a frame.
-using System.Collections.Generic;
+// Stand-in for SteamVR's controller input, which no registry serves: the host sets each button a frame.
+namespace Valve.VR;
 
-namespace Valve.VR
+// The game reads the right hand alone.
+public enum SteamVR_Input_Sources
 {
-    public enum SteamVR_Input_Sources
+    RightHand
+}
+
+public class SteamVR_Action_Boolean
+{
+    bool held, down;
+
+    public void Set(bool state)
     {
-        LeftHand,
-        RightHand
+        down = state && !held;
+        held = state;
     }
 
-    public class SteamVR_Action_Boolean
-    {
-        Dictionary<SteamVR_Input_Sources, bool> held = new(), down = new();
+    public bool GetState(SteamVR_Input_Sources hand) => held;
 
-        public void Set(SteamVR_Input_Sources hand, bool state)
-        {
-            down[hand] = state && !GetState(hand);
-            held[hand] = state;
-        }
-
-        public bool GetState(SteamVR_Input_Sources hand) => held.GetValueOrDefault(hand);
-
-        public bool GetStateDown(SteamVR_Input_Sources hand) => down.GetValueOrDefault(hand);
-    }
+    public bool GetStateDown(SteamVR_Input_Sources hand) => down;
 }

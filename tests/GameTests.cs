@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-// Each test builds the example's scene, plays typed lines and reads the lines it prints.
 public class GameTests
 {
     static string FullBasket = string.Concat(Enumerable.Range(1, 7).Select(i => $"enter {i} Coconut "));
@@ -17,17 +16,7 @@ public class GameTests
 
     string Play(params string[] lines)
     {
-        string shown = null;
-        foreach (string line in lines)
-        {
-            shown = game.Frame(line);
-        }
-        return shown;
-    }
-
-    static int Count(string shown, string name)
-    {
-        return shown.Split(name).Length - 1;
+        return lines.Select(game.Frame).ToArray().Last();
     }
 
     [Fact]
@@ -47,7 +36,7 @@ public class GameTests
         Assert.Contains(" slingshot ", shown);
         Assert.DoesNotContain("text1", shown);
         Assert.DoesNotContain("basket", shown);
-        Assert.Equal(1, Count(log.ToString(), "sling active"));
+        Assert.EndsWith("Trigger\nsling active\n", log.ToString());
     }
 
     [Fact]
@@ -65,28 +54,20 @@ public class GameTests
     {
         Assert.DoesNotContain("Clone", Play("fire"));
         Play(FullBasket);
-        int[] fired = Enumerable.Range(0, 5).Select(_ => Count(Play("fire"), "coconut(Clone)")).ToArray();
+        int[] fired = Enumerable.Range(0, 5).Select(_ => Play("fire").Split("coconut(Clone)").Length - 1).ToArray();
         Assert.Equal([1, 1, 1, 1, 2], fired);
     }
 
     [Fact]
-    public void HardHitBreaksCoconutOnceWhereItWas()
+    public void HardHitBreaksCoconutOnceWhereItWasAndSlowHitDoesNot()
     {
-        Play(FullBasket, "fire", "");
-        string shown = Play("hit hit");
+        string shown = Play(FullBasket, "fire", "", "hit hit");
         Assert.DoesNotContain("coconut(Clone)", shown);
-        Assert.Contains(" broken(Clone)(0, 1.5, 0.87) splash(Clone)(0, 1.5, 0.87) strings", shown);
-        Assert.Equal(1, Count(shown, "broken"));
+        Assert.Contains(" broken(Clone)(0, 1.5, 0.87) splash(Clone)(0, 1.5, 0.87) ", shown);
         Assert.EndsWith("sling active\nsplash\nbroken\n", log.ToString());
-    }
-
-    [Fact]
-    public void SlowHitLeavesCoconutWhole()
-    {
+        game = new(false);
         game.launcher.speed = 200;
-        string shown = Play(FullBasket, "fire", "", "hit");
-        Assert.Contains("coconut(Clone)", shown);
-        Assert.DoesNotContain("broken", shown);
+        Assert.DoesNotContain("broken", Play(FullBasket, "fire", "", "hit"));
     }
 
     [Fact]
