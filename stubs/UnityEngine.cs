@@ -48,7 +48,7 @@ public static class Engine
         destroyed.Clear();
     }
 
-    // Holds the routine for a WaitForSeconds, else for a frame.
+    // A WaitForSeconds holds the routine that long; else it goes on after the updates.
     public static void Run(IEnumerator routine)
     {
         if (routine.MoveNext())
