@@ -80,9 +80,12 @@ public class Example
                 thing.tag = thing.name;
                 Engine.objects.Find(o => o.name == "spot" + words[i + 1]).SendMessage("OnTriggerEnter", thing.GetComponent<Collider>());
             }
-            foreach (GameObject fired in Engine.objects.Where(o => words[i] == "hit" && o.GetComponent<BreakImpact>() != null).ToList())
+            if (words[i] == "hit")
             {
-                fired.SendMessage("OnCollisionEnter", new Collision());
+                foreach (GameObject fired in Engine.objects.Where(o => o.GetComponent<BreakImpact>() != null).ToList())
+                {
+                    fired.SendMessage("OnCollisionEnter", new Collision());
+                }
             }
             if (words[i] == "pull")
             {
