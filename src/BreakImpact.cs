@@ -28,10 +28,10 @@ public class BreakImpact : MonoBehaviour
         {
             isFruitWhole = false;
             Instantiate(broken, unbroken.transform.position, unbroken.transform.rotation); //inst broken coconut where coconut was
-            Instantiate(splash, unbroken.transform.position, unbroken.transform.rotation);
+            ParticleSystem splashed = Instantiate(splash, unbroken.transform.position, unbroken.transform.rotation);
             // Acts on this body, which is destroyed at the end of this frame.
             unbroken.AddExplosionForce(200, new Vector3(0, 0, 0), 10);
-            splash.Play();
+            splashed.Play();
             Debug.Log("splash");
             Destroy(gameObject); //destroys coconut
             Debug.Log("broken");
