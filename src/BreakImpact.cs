@@ -24,7 +24,7 @@ public class BreakImpact : MonoBehaviour
     {
         // The flag stops a second collision in the same step from spawning another broken copy
         // before Destroy takes effect.
-        if ((speed > 5 && isFruitWhole == true))
+        if (speed > 5 && isFruitWhole == true)
         {
             isFruitWhole = false;
             Instantiate(broken, unbroken.transform.position, unbroken.transform.rotation); //inst broken coconut where coconut was
